@@ -1,0 +1,122 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace UDPWiFi.Tests
+{
+	//// The one Form1 of the test run (it binds UDP port 8684), shown and driven on its own UI thread
+	public class Form1Fixture : IDisposable
+	{
+		public Form1 form;
+
+		public Form1Fixture()
+		{
+			ManualResetEvent shown = new ManualResetEvent(false);
+			Thread uithread = new Thread(() =>
+			{
+				form = new Form1();
+				form.Shown += (sender, e) => shown.Set();
+				Application.Run(form);
+			});
+			uithread.SetApartmentState(ApartmentState.STA);
+			uithread.IsBackground = true;
+			uithread.Start();
+			shown.WaitOne();
+		}
+
+		public T Run<T>(Func<T> job)
+		{
+			return (T)form.Invoke(job);
+		}
+
+		public Control Find(string name)
+		{
+			return form.Controls[name];
+		}
+
+		public void Click(string name)
+		{
+			Run(() => { ((Button)Find(name)).PerformClick(); return 0; });
+		}
+
+		//// Scans the networks of the given lines, as the stand-in WLAN card reports them
+		public string Scan(params string[] networks)
+		{
+			string scanfile = Path.GetTempFileName();
+			File.WriteAllLines(scanfile, networks);
+			Environment.SetEnvironmentVariable("NATIVEWIFI_SCAN", scanfile);
+			Click("button2");
+			return Run(() => Find("textBox1").Text);
+		}
+
+		public void Dispose()
+		{
+			form.Invoke(new Action(form.Close));
+		}
+	}
+
+	public class Form1Tests : IClassFixture<Form1Fixture>
+	{
+		private readonly Form1Fixture ui;
+
+		public Form1Tests(Form1Fixture ui)
+		{
+			this.ui = ui;
+		}
+
+		[Fact]
+		public void LanguageButtonsSwitchCaptions()
+		{
+			Assert.Equal(" 2.Scan WiFi", ui.Run(() => ui.Find("button2").Text));
+			ui.Click("button5");
+			Assert.Equal("2.扫描所有WiFi信号", ui.Run(() => ui.Find("button2").Text));
+			Assert.Equal("帮助", ui.Run(() => ui.Find("button6").Text));
+			ui.Click("button4");
+			Assert.Equal(" 3.Set", ui.Run(() => ui.Find("button1").Text));
+			Assert.StartsWith("Please connect your computer", ui.Run(() => ui.Find("textBox1").Text));
+		}
+
+		[Fact]
+		public void ScanListsNetworksWithoutProfile()
+		{
+			string log = ui.Scan("HomeRouter\tRSNA_PSK\tCCMP\t92", "Saved\tRSNA_PSK\tCCMP\t80\tHasProfile",
+				"AB12345678\tRSNA_PSK\tCCMP\t99\tConnected");
+			Assert.StartsWith("SSID num:2  Current connection:AB12345678\r\n", log);
+			Assert.Contains("SSID Saved | RSNA_PSK | CCMP - 80 - HasProfile", log);
+			ComboBox routers = (ComboBox)ui.Find("comboBox1");
+			Assert.Equal(new object[] { "HomeRouter", "AB12345678" }, ui.Run(() => { object[] items = new object[routers.Items.Count]; routers.Items.CopyTo(items, 0); return items; }));
+			Assert.Equal(2, ui.Run(() => ((ComboBox)ui.Find("comboBox3")).Items.Count));
+		}
+
+		[Fact]
+		public void AuthenticationCodeFollowsScannedNetwork()
+		{
+			ui.Scan("wpa2\tRSNA_PSK\tCCMP\t90", "wpa\tWPA_PSK\tTKIP\t90", "open\tIEEE80211_Open\tNone\t90",
+				"wep\tIEEE80211_Open\tWEP\t90", "opentkip\tIEEE80211_Open\tTKIP\t90", "enterprise\tRSNA\tCCMP\t90");
+			MethodInfo rule = typeof(Form1).GetMethod("getWifiAuthAlgorithm", BindingFlags.NonPublic | BindingFlags.Instance);
+			FieldInfo setsam = typeof(Form1).GetField("setsam", BindingFlags.NonPublic | BindingFlags.Instance);
+			Func<string, string> code = ssid => ui.Run(() => (bool)rule.Invoke(ui.form, new object[] { ssid }) ? (string)setsam.GetValue(ui.form) : "refused");
+			Assert.Equal("07", code("wpa2"));
+			Assert.Equal("04", code("wpa"));
+			Assert.Equal("00", code("open"));
+			Assert.Equal("02", code("wep"));
+			Assert.Equal("refused", code("opentkip"));
+			Assert.Equal("refused", code("enterprise"));
+			Assert.Equal("refused", code("notscanned"));
+		}
+
+		[Fact]
+		public void CrcCheckValues()
+		{
+			byte[] check = Encoding.ASCII.GetBytes("0123456789");
+			CRC crc = new CRC();
+			crc.init_crc32_table();
+			Assert.Equal(0xCBF43926u, crc.crc32(check, 1, 9));
+			Assert.Equal((ushort)0x4B37, crc.CRC16(check, 1, 9));
+		}
+	}
+}
