@@ -116,7 +116,7 @@ namespace UDPWiFi
 		#endregion ----- Public Variables -----
 
 		UdpClient udpClient = new UdpClient(new  IPEndPoint(IPAddress.Any, 8684));
-		IPEndPoint udpendpoint= new IPEndPoint(IPAddress.Parse("255.255.255.255"),5280);		
+		IPEndPoint udpendpoint= new IPEndPoint(IPAddress.Parse(Environment.GetEnvironmentVariable("UDPWIFI_ADDRESS") ?? "255.255.255.255"),5280);		
 		UdpState udpclientState = new UdpState();
 		#region ----- Event Handlers -----
 		byte[] databuffer= new byte[1024];

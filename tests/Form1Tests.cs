@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
@@ -15,6 +17,7 @@ namespace UDPWiFi.Tests
 
 		public Form1Fixture()
 		{
+			Environment.SetEnvironmentVariable("UDPWIFI_ADDRESS", "127.0.0.1");
 			ManualResetEvent shown = new ManualResetEvent(false);
 			Thread uithread = new Thread(() =>
 			{
@@ -107,6 +110,48 @@ namespace UDPWiFi.Tests
 			Assert.Equal("refused", code("opentkip"));
 			Assert.Equal("refused", code("enterprise"));
 			Assert.Equal("refused", code("notscanned"));
+		}
+
+		//// Fills in a router and the module's network, then runs "3.Set" against the stand-in module
+		//// of the given version, until the log shows the step; returns what the module printed
+		private string SetThroughModule(string version, string step)
+		{
+			StringWriter printed = new StringWriter();
+			using ( UdpClient udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 5280)) )
+			{
+				Thread module = new Thread(() => new WiFiModule(version, printed).Serve(udp));
+				module.IsBackground = true;
+				module.Start();
+				ui.Scan("HomeRouter\tRSNA_PSK\tCCMP\t92", "AB12345678\tRSNA_PSK\tCCMP\t99\tConnected");
+				ui.Run(() => { ui.Find("comboBox1").Text = "HomeRouter"; ui.Find("textBox2").Text = "secret123"; ui.Find("comboBox3").Text = "AB12345678"; return 0; });
+				ui.Click("button1");
+				for ( int i0 = 0 ; i0 < 200 && !ui.Run(() => ui.Find("textBox1").Text).Contains(step) ; i0++ )
+				{
+					Thread.Sleep(100);
+				}
+				Assert.Contains(step, ui.Run(() => ui.Find("textBox1").Text));
+			}
+			return printed.ToString();
+		}
+
+		[Fact]
+		public void SetWritesRouterIntoModule()
+		{
+			string printed = SetThroughModule("1.0.7.4", "Waiting for setting finish....");
+			Assert.Contains("Register 0x38: HomeRouter", printed);
+			Assert.Contains("Register 0x39: secret123", printed);
+			Assert.Contains("Register 0x3A: 100907", printed);
+			Assert.StartsWith("Waiting for setting finish....\r\nSet length: 100907\r\nSet Password: *********\r\nSet SSID: HomeRouter\r\n"
+				+ "Starting set router information...\r\nShineWiFi Version:1.0.7.4\r\nFinding Device... \r\n", ui.Run(() => ui.Find("textBox1").Text));
+		}
+
+		[Fact]
+		public void SetUpdatesOldFirmware()
+		{
+			string printed = SetThroughModule("1.0.7.3", "Updating: 100%");
+			Assert.DoesNotContain("CRC16 wrong", printed);
+			Assert.Contains("Image: 4104 bytes, CRC-32 check holds", printed);
+			Assert.Contains("ShineWiFi needed to uddate software version", ui.Run(() => ui.Find("textBox1").Text));
 		}
 
 		[Fact]
