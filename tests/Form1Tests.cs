@@ -53,6 +53,7 @@ namespace UDPWiFi.Tests
 			File.WriteAllLines(scanfile, networks);
 			Environment.SetEnvironmentVariable("NATIVEWIFI_SCAN", scanfile);
 			Click("button2");
+			File.Delete(scanfile);
 			return Run(() => Find("textBox1").Text);
 		}
 
