@@ -78,7 +78,7 @@ namespace UDPWiFi
 				//// update mode: ask for the first package
 				image.Clear();
 				wanted = 0;
-				return Frame(request, 0x26, 0, 0, 0, 0);
+				return AskForWanted(request);
 			}
 			return Frame(request, 0x18, request[18], request[19], request[20], request[21]);
 		}
@@ -101,6 +101,12 @@ namespace UDPWiFi
 					CheckImage();
 				}
 			}
+			return AskForWanted(request);
+		}
+
+		//// A 0x26 frame that holds, in bytes 20-21, the index of the package wanted next
+		private byte[] AskForWanted(byte[] request)
+		{
 			return Frame(request, 0x26, 0, 0, (byte)( wanted >> 8 ), (byte)wanted);
 		}
 
