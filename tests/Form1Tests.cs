@@ -54,6 +54,11 @@ namespace UDPWiFi.Tests
 			Environment.SetEnvironmentVariable("NATIVEWIFI_SCAN", scanfile);
 			Click("button2");
 			File.Delete(scanfile);
+			return Log();
+		}
+
+		public string Log()
+		{
 			return Run(() => Find("textBox1").Text);
 		}
 
@@ -81,7 +86,7 @@ namespace UDPWiFi.Tests
 			Assert.Equal("帮助", ui.Run(() => ui.Find("button6").Text));
 			ui.Click("button4");
 			Assert.Equal(" 3.Set", ui.Run(() => ui.Find("button1").Text));
-			Assert.StartsWith("Please connect your computer", ui.Run(() => ui.Find("textBox1").Text));
+			Assert.StartsWith("Please connect your computer", ui.Log());
 		}
 
 		[Fact]
@@ -126,11 +131,11 @@ namespace UDPWiFi.Tests
 				ui.Scan("HomeRouter\tRSNA_PSK\tCCMP\t92", "AB12345678\tRSNA_PSK\tCCMP\t99\tConnected");
 				ui.Run(() => { ui.Find("comboBox1").Text = "HomeRouter"; ui.Find("textBox2").Text = "secret123"; ui.Find("comboBox3").Text = "AB12345678"; return 0; });
 				ui.Click("button1");
-				for ( int i0 = 0 ; i0 < 200 && !ui.Run(() => ui.Find("textBox1").Text).Contains(step) ; i0++ )
+				for ( int i0 = 0 ; i0 < 200 && !ui.Log().Contains(step) ; i0++ )
 				{
 					Thread.Sleep(100);
 				}
-				Assert.Contains(step, ui.Run(() => ui.Find("textBox1").Text));
+				Assert.Contains(step, ui.Log());
 			}
 			return printed.ToString();
 		}
@@ -143,7 +148,7 @@ namespace UDPWiFi.Tests
 			Assert.Contains("Register 0x39: secret123", printed);
 			Assert.Contains("Register 0x3A: 100907", printed);
 			Assert.StartsWith("Waiting for setting finish....\r\nSet length: 100907\r\nSet Password: *********\r\nSet SSID: HomeRouter\r\n"
-				+ "Starting set router information...\r\nShineWiFi Version:1.0.7.4\r\nFinding Device... \r\n", ui.Run(() => ui.Find("textBox1").Text));
+				+ "Starting set router information...\r\nShineWiFi Version:1.0.7.4\r\nFinding Device... \r\n", ui.Log());
 		}
 
 		[Fact]
@@ -152,7 +157,7 @@ namespace UDPWiFi.Tests
 			string printed = SetThroughModule("1.0.7.3", "Updating: 100%");
 			Assert.DoesNotContain("CRC16 wrong", printed);
 			Assert.Contains("Image: 4104 bytes, CRC-32 check holds", printed);
-			Assert.Contains("ShineWiFi needed to uddate software version", ui.Run(() => ui.Find("textBox1").Text));
+			Assert.Contains("ShineWiFi needed to uddate software version", ui.Log());
 		}
 
 		[Fact]
