@@ -217,13 +217,17 @@ namespace UDPWiFi
 		
 		private void RecvThread()
 		{
+			IAsyncResult ss = null;
 			while (true)
 			{
 				udpclientState.recvnum = 0;
 				udpclientState.bRxBuffer[5] = 200;
 				udpclientState.bRxBuffer[7] = 0;
 			
-		        IAsyncResult ss = udpClient.BeginReceive(new AsyncCallback(ReceiveCallback), udpclientState);
+		        if ( ss == null || ss.IsCompleted )
+		        {
+		        	ss = udpClient.BeginReceive(new AsyncCallback(ReceiveCallback), udpclientState);
+		        }
 		        Thread.Sleep(SCITime);
 		        if ( bConntState > 0 )
 		        {
@@ -385,17 +389,27 @@ namespace UDPWiFi
 			bFileBuf[0] = 0xff;
 			ArrayList.Repeat(bFileBuf[0], bFileBuf.Length).CopyTo(bFileBuf);
 			//// --------读取文件--------
-			//// 打开文件
-			System.IO.FileStream sFile = new System.IO.FileStream(sPath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
-			//// 赋值文件名到sFWFileName变量中
-			sFWFileName = sFile.Name;
-			
-			//// 赋值文件字节长度到dSFLen变量中
-			dSFLen = (uint)sFile.Length;
-			// 读取文件
-			sFile.Read(bFileBuf,4,(int)sFile.Length);
-			//// 关闭文件
-			sFile.Close();
+			try
+			{
+				//// 打开文件
+				using (System.IO.FileStream sFile = new System.IO.FileStream(sPath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read))
+				{
+					//// 赋值文件名到sFWFileName变量中
+					sFWFileName = sFile.Name;
+					
+					//// 赋值文件字节长度到dSFLen变量中
+					dSFLen = (uint)sFile.Length;
+					// 读取文件
+					sFile.Read(bFileBuf,4,(int)sFile.Length);
+					//// 关闭文件
+					sFile.Close();
+				}
+			}
+			catch
+			{
+				//// 文件不存在或大于缓冲区，长度记为0
+				dSFLen = 0;
+			}
 			if ( dSFLen > 2048 )
 				return true;
 			else
@@ -737,9 +751,10 @@ namespace UDPWiFi
 				case 1:
 				{
 					sReadBinfile(ssSoftWarePath + "\\WE_1074.bin");
-					if ( dSFLen < 1024 )
+					if ( dSFLen < 1024 || dSFLen + 8 > cSFLMax )
 					{
-						bConntState = 202;
+						bConntState = 203;
+						break;
 					}
 					CRC tempcrc = new CRC();
 					dwCRC32 = tempcrc.crc32(bFileBuf,4,dSFLen);

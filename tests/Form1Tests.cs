@@ -62,6 +62,17 @@ namespace UDPWiFi.Tests
 			return Run(() => Find("textBox1").Text);
 		}
 
+		//// Presses OK on the message box that the program's receive thread shows
+		public void CloseMessageBox()
+		{
+			for ( int i0 = 0 ; i0 < 50 && Application.OpenForms.Count < 2 ; i0++ )
+			{
+				Thread.Sleep(100);
+			}
+			Form box = Application.OpenForms[Application.OpenForms.Count - 1];
+			box.Invoke(new Action(box.Close));
+		}
+
 		public void Dispose()
 		{
 			form.Invoke(new Action(form.Close));
@@ -154,6 +165,16 @@ namespace UDPWiFi.Tests
 		[Fact]
 		public void SetUpdatesOldFirmware()
 		{
+			File.Move("WE_1074.bin", "WE_1074.hidden");
+			try
+			{
+				SetThroughModule("1.0.7.3", "Update software error");
+			}
+			finally
+			{
+				File.Move("WE_1074.hidden", "WE_1074.bin");
+			}
+			ui.CloseMessageBox();
 			string printed = SetThroughModule("1.0.7.3", "Updating: 100%");
 			Assert.DoesNotContain("CRC16 wrong", printed);
 			Assert.Contains("Image: 4104 bytes, CRC-32 check holds", printed);
