@@ -577,7 +577,7 @@ namespace UDPWiFi
 					{
 						changemainform.dochange("", 0, viewstr[10,language] + Encoding.ASCII.GetString(udpclientState.bRxBuffer, 22, 7));
 						tempint = ( udpclientState.bRxBuffer[22] - '0' ) * 1000
-							+ ( udpclientState.bRxBuffer[24] - '0' ) * wifimax
+							+ ( udpclientState.bRxBuffer[24] - '0' ) * 100
 							+ ( udpclientState.bRxBuffer[26] - '0' ) * 10
 							+ ( udpclientState.bRxBuffer[28] - '0' ) ;
 						if ( 1074 > tempint  )
@@ -810,7 +810,7 @@ namespace UDPWiFi
 						}
 						if ( wPackageIndex % 20 == 1 )
 						{						
-							changemainform.dochange("", 0, viewstr[17,language]+ (wPackageIndex * wifimax/wPackageNum).ToString()+"%"); //已发送
+							changemainform.dochange("", 0, viewstr[17,language]+ (wPackageIndex * 100/wPackageNum).ToString()+"%"); //已发送
 						}
 						bWaitCnt = 0;
 					}
