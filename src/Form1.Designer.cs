@@ -386,8 +386,7 @@ namespace UDPWiFi
 		}
 		private bool sReadBinfile(string sPath)
 		{
-			bFileBuf[0] = 0xff;
-			ArrayList.Repeat(bFileBuf[0], bFileBuf.Length).CopyTo(bFileBuf);
+			ArrayList.Repeat((byte)0xff, bFileBuf.Length).CopyTo(bFileBuf);
 			//// --------读取文件--------
 			try
 			{
@@ -519,7 +518,7 @@ namespace UDPWiFi
 					{
 						if ( wPackageIndex + 1 == wPackageNum )
 						{
-							dlen = (int)(dSFLen - (long)wPackageIndex*256);
+							dlen = (int)(dSFLen - wPackageIndex*256);
 						}
 						else
 						{
