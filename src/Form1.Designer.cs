@@ -24,7 +24,7 @@ namespace UDPWiFi
 		private int bWaitCnt;
 		private int wPackageIndex;
 		private int wPackageNum;
-		private int wUpdateStesp;
+		private int wUpdateStep;
 		private int wWaitSetEnd;
 		private string tempstr;
 		private string sFWFileName; 	 
@@ -217,16 +217,16 @@ namespace UDPWiFi
 		
 		private void RecvThread()
 		{
-			IAsyncResult ss = null;
+			IAsyncResult recvresult = null;
 			while (true)
 			{
 				udpclientState.recvnum = 0;
 				udpclientState.bRxBuffer[5] = 200;
 				udpclientState.bRxBuffer[7] = 0;
 			
-		        if ( ss == null || ss.IsCompleted )
+		        if ( recvresult == null || recvresult.IsCompleted )
 		        {
-		        	ss = udpClient.BeginReceive(new AsyncCallback(ReceiveCallback), udpclientState);
+		        	recvresult = udpClient.BeginReceive(new AsyncCallback(ReceiveCallback), udpclientState);
 		        }
 		        Thread.Sleep(SCITime);
 		        if ( bConntState > 0 )
@@ -582,13 +582,13 @@ namespace UDPWiFi
 						if ( 1074 > tempint  )
 						{
 							changemainform.dochange("", 0, viewstr[11,language]); 
-							wUpdateStesp = 1;
+							wUpdateStep = 1;
 							bConntState = 11;//  Need update software
 						}
 						else
 						{
 							changemainform.dochange("", 0, viewstr[12,language]);
-							wUpdateStesp = 1;
+							wUpdateStep = 1;
 							bConntState = 51; // change Sta mode
 						}
 					}
@@ -633,13 +633,13 @@ namespace UDPWiFi
 		}
 		private void SetRouterInfo()
 		{
-			switch (wUpdateStesp)
+			switch (wUpdateStep)
 				{
 					case 1:
 					{
 						databuffer = Encoding.ASCII.GetBytes(setssid);
 						SendServerDat(0x18,0x38,setssidlen);
-						wUpdateStesp++;
+						wUpdateStep++;
 						bWaitCnt = 0;
 						changemainform.dochange("", 0, viewstr[13,language]+ setssid);
 						break;
@@ -648,7 +648,7 @@ namespace UDPWiFi
 					{
 						if ( getShineWifiData()  )
 						{
-							wUpdateStesp++;
+							wUpdateStep++;
 							bWaitCnt = 0;
 						}
 						else
@@ -669,7 +669,7 @@ namespace UDPWiFi
 					{
 						databuffer = Encoding.ASCII.GetBytes(setpw);
 						SendServerDat(0x18,0x39,setpwlen);
-						wUpdateStesp++;
+						wUpdateStep++;
 						bWaitCnt = 0;
 						changemainform.dochange("", 0, viewstr[14,language]+ new string('*', setpwlen));
 						break;
@@ -678,7 +678,7 @@ namespace UDPWiFi
 					{
 						if ( getShineWifiData()  )
 						{
-							wUpdateStesp++;
+							wUpdateStep++;
 							bWaitCnt = 0;
 						}
 						else
@@ -697,19 +697,19 @@ namespace UDPWiFi
 					}
 					case 5:
 					{
-						string ss1 = String.Format("{0:D2}{1:D2}{2:S}", setssidlen, setpwlen, setsam); 
-						databuffer = Encoding.ASCII.GetBytes(ss1);
+						string lenstr = String.Format("{0:D2}{1:D2}{2:S}", setssidlen, setpwlen, setsam); 
+						databuffer = Encoding.ASCII.GetBytes(lenstr);
 						SendServerDat(0x18,0x3A,6);
-						wUpdateStesp++;
+						wUpdateStep++;
 						bWaitCnt = 0;
-						changemainform.dochange("", 0, viewstr[15,language]+ ss1);
+						changemainform.dochange("", 0, viewstr[15,language]+ lenstr);
 						break;
 					}
 					case 6:
 					{
 						if ( getShineWifiData()  )
 						{
-							wUpdateStesp++;
+							wUpdateStep++;
 							bWaitCnt = 0;
 							wWaitSetEnd = 0;
 							changemainform.dochange("", 0, viewstr[16,language]); 
@@ -745,7 +745,7 @@ namespace UDPWiFi
 		}
 		private void UpdateShineWifi()
 		{
-			switch (wUpdateStesp)
+			switch (wUpdateStep)
 			{
 				case 1:
 				{
@@ -771,14 +771,14 @@ namespace UDPWiFi
 					
 					wPackageNum = (int)((dSFLen + 255)/256);
 					wPackageIndex = 0;
-					wUpdateStesp = 11;
+					wUpdateStep = 11;
 					break;
 				}
 				case 11:
 				{					
 					databuffer[0] = 0x31; // Shift to Updata mode
 					SendServerDat(0x18,0x0a,1);
-					wUpdateStesp++;
+					wUpdateStep++;
 					bWaitCnt = 0;
 					break;
 				}
@@ -799,7 +799,7 @@ namespace UDPWiFi
 						if ( wPackageIndex >= wPackageNum )
 						{
 							wWaitSetEnd = 0;
-							wUpdateStesp++;
+							wUpdateStep++;
 							changemainform.dochange("", 0, viewstr[17,language]+"100%"); // 设置生效中
 						}
 						else
